@@ -22,11 +22,17 @@ namespace KNmPabonWCF
 
 		static void Main(string[] args)
 		{
-			ServiceHost host = new ServiceHost(typeof(ServidorKNmPabon));
-			host.AddServiceEndpoint(typeof(IKNmPabonWCF), new NetTcpBinding(SecurityMode.None), "net.tcp://localhost:" + args[0] + "/KNmPabonWCF");
-			host.Open();
+			Iniciar(args[0]);
 			Console.WriteLine("KNmPabonWCF escuchando en el puerto " + args[0]);
 			Thread.Sleep(Timeout.Infinite);
+		}
+
+		public static ServiceHost Iniciar(string puerto)
+		{
+			ServiceHost host = new ServiceHost(typeof(ServidorKNmPabon));
+			host.AddServiceEndpoint(typeof(IKNmPabonWCF), new NetTcpBinding(SecurityMode.None), "net.tcp://localhost:" + puerto + "/KNmPabonWCF");
+			host.Open();
+			return host;
 		}
 
 		void Registrar(string llamada, object dato)
