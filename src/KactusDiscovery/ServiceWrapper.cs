@@ -12,7 +12,7 @@ namespace KactusDiscovery
 
 		public ServiceWrapper(string valueA, string valueB)
 		{
-			NetTcpBinding enlace = new NetTcpBinding(SecurityMode.None);
+			NetTcpBinding enlace = new NetTcpBinding(SecurityMode.Transport);
 			EndpointAddress direccion = new EndpointAddress("net.tcp://" + valueA + ":" + valueB + "/KNmPabonWCF");
 			ChannelFactory<T> fabrica = new ChannelFactory<T>(enlace, direccion);
 			canal = fabrica.CreateChannel();

@@ -30,7 +30,7 @@ namespace KNmPabonWCF
 		public static ServiceHost Iniciar(string puerto)
 		{
 			ServiceHost host = new ServiceHost(typeof(ServidorKNmPabon));
-			host.AddServiceEndpoint(typeof(IKNmPabonWCF), new NetTcpBinding(SecurityMode.None), "net.tcp://localhost:" + puerto + "/KNmPabonWCF");
+			host.AddServiceEndpoint(typeof(IKNmPabonWCF), new NetTcpBinding(SecurityMode.Transport), "net.tcp://localhost:" + puerto + "/KNmPabonWCF");
 			host.Open();
 			return host;
 		}
