@@ -7,7 +7,7 @@ namespace KNmPabonBD
 	[Guid("38D87842-D81D-4412-AADA-0DBC82FD6A34")]
 	public interface IKNmPabon
 	{
-		void Set_Appserver(string valueA,string valueB);
+		void Set_Appserver(string servidor,string puerto);
 		int ProgramLogin(object p_data_in, out object p_data_out, out string p_txtError);
 		int Generic(object pDataIN, out object pDataOUT);
 		DateTime BuscarFechaServidor();

@@ -17,8 +17,8 @@ namespace KNmPabonBD
 		object g_data_in;
 		object g_data_out;
 		string g_Txterror;
-		string g_valueA;
-		string g_valueB;
+		string g_servidor;
+		string g_puerto;
 
 		string Message = "El tiempo de inactividad ha sido superado, por favor ingrese nuevamente";
 
@@ -33,16 +33,16 @@ namespace KNmPabonBD
 		
 		private void InicializaServer()
 		{
-			Set_Appserver(g_valueA, g_valueB);
+			Set_Appserver(g_servidor, g_puerto);
 			if(ProgramLogin(g_data_in,out g_data_out, out g_Txterror) == 1)
 				throw new COMException(g_Txterror);
 		}
 
-		public void Set_Appserver(string valueA, string valueB)
+		public void Set_Appserver(string servidor, string puerto)
 		{
-			g_valueA = valueA;
-			g_valueB = valueB;
-			ServiceWrapper<IKNmPabonWCF> clienteWrapper = new ServiceWrapper<IKNmPabonWCF>(valueA, valueB);
+			g_servidor = servidor;
+			g_puerto = puerto;
+			ServiceWrapper<IKNmPabonWCF> clienteWrapper = new ServiceWrapper<IKNmPabonWCF>(servidor, puerto);
 			com = clienteWrapper.Channel;
 		}
 
