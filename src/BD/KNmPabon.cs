@@ -20,7 +20,7 @@ namespace KNmPabonBD
 		string g_servidor;
 		string g_puerto;
 
-		string Message = "El tiempo de inactividad ha sido superado, por favor ingrese nuevamente";
+		string MensajeInactividad = "El tiempo de inactividad ha sido superado, por favor ingrese nuevamente";
 
 		#region CONTRUCTORES
 
@@ -166,7 +166,7 @@ namespace KNmPabonBD
 			}
 			catch (System.TimeoutException t)
 			{
-				throw new COMException(t.GetType().FullName + Message);
+				throw new COMException(t.GetType().FullName + MensajeInactividad);
 			}
 			catch (Exception e)//Para cualquier otra exepcion q pueda llegar
 			{
@@ -191,7 +191,7 @@ namespace KNmPabonBD
 			}
 			catch (System.TimeoutException t)
 			{
-				throw new COMException(t.GetType().FullName + Message);
+				throw new COMException(t.GetType().FullName + MensajeInactividad);
 			}
 			catch (Exception e)//Para cualquier otra exepcion q pueda llegar
 			{
@@ -216,7 +216,7 @@ namespace KNmPabonBD
 			}
 			catch (System.TimeoutException t)
 			{
-				throw new COMException(t.GetType().FullName + Message);
+				throw new COMException(t.GetType().FullName + MensajeInactividad);
 			}
 			catch (Exception e)//Para cualquier otra exepcion q pueda llegar
 			{
@@ -241,7 +241,7 @@ namespace KNmPabonBD
             }
             catch (System.TimeoutException t)
             {
-                throw new COMException(t.GetType().FullName + Message);
+                throw new COMException(t.GetType().FullName + MensajeInactividad);
             }
             catch (Exception e)//Para cualquier otra exepcion q pueda llegar
             {
@@ -265,7 +265,7 @@ namespace KNmPabonBD
             }
             catch (System.TimeoutException t)
             {
-                throw new COMException(t.GetType().FullName + Message);
+                throw new COMException(t.GetType().FullName + MensajeInactividad);
             }
             catch (Exception e)//Para cualquier otra exepcion q pueda llegar
             {
@@ -329,11 +329,11 @@ namespace KNmPabonBD
 			}
 			catch (CommunicationException c)
 			{
-				throw new COMException(c.GetType().FullName + Message);
+				throw new COMException(c.GetType().FullName + MensajeInactividad);
 			}
 			catch (System.TimeoutException t)
 			{
-				throw new COMException(t.GetType().FullName + Message);
+				throw new COMException(t.GetType().FullName + MensajeInactividad);
 			}
 			catch (Exception e)//Para cualquier otra exepcion q pueda llegar
 			{
@@ -353,11 +353,11 @@ namespace KNmPabonBD
 			}
 			catch (CommunicationException c)
 			{
-				throw new COMException(c.GetType().FullName + "  " + Message);
+				throw new COMException(c.GetType().FullName + "  " + MensajeInactividad);
 			}
 			catch (System.TimeoutException t)
 			{
-				throw new COMException(t.GetType().FullName + "  " + Message);
+				throw new COMException(t.GetType().FullName + "  " + MensajeInactividad);
 			}
 			catch (Exception e)//Para cualquier otra exepcion q pueda llegar
 			{
@@ -377,11 +377,11 @@ namespace KNmPabonBD
 			}
 			catch (CommunicationException c)
 			{
-				throw new COMException(c.GetType().FullName + "  " + Message);
+				throw new COMException(c.GetType().FullName + "  " + MensajeInactividad);
 			}
 			catch (System.TimeoutException t)
 			{
-				throw new COMException(t.GetType().FullName + "  " + Message);
+				throw new COMException(t.GetType().FullName + "  " + MensajeInactividad);
 			}
 			catch (Exception e)//Para cualquier otra exepcion q pueda llegar
 			{
@@ -404,11 +404,11 @@ namespace KNmPabonBD
 			}
 			catch (CommunicationException c)
 			{
-				throw new COMException(c.GetType().FullName + "  " + Message);
+				throw new COMException(c.GetType().FullName + "  " + MensajeInactividad);
 			}
 			catch (System.TimeoutException t)
 			{
-				throw new COMException(t.GetType().FullName + "  " + Message);
+				throw new COMException(t.GetType().FullName + "  " + MensajeInactividad);
 			}
 			catch (Exception e)//Para cualquier otra exepcion q pueda llegar
 			{
@@ -430,11 +430,11 @@ namespace KNmPabonBD
 			}
 			catch (CommunicationException c)
 			{
-				throw new COMException(c.GetType().FullName + "  " + Message);
+				throw new COMException(c.GetType().FullName + "  " + MensajeInactividad);
 			}
 			catch (System.TimeoutException t)
 			{
-				throw new COMException(t.GetType().FullName + "  " + Message);
+				throw new COMException(t.GetType().FullName + "  " + MensajeInactividad);
 			}
 			catch (Exception e)//Para cualquier otra exepcion q pueda llegar
 			{
@@ -455,11 +455,11 @@ namespace KNmPabonBD
 			}
 			catch (CommunicationException c)
 			{
-				throw new COMException(c.GetType().FullName + "  " + Message);
+				throw new COMException(c.GetType().FullName + "  " + MensajeInactividad);
 			}
 			catch (System.TimeoutException t)
 			{
-				throw new COMException(t.GetType().FullName + "  " + Message);
+				throw new COMException(t.GetType().FullName + "  " + MensajeInactividad);
 			}
 			catch (Exception e)//Para cualquier otra exepcion q pueda llegar
 			{
