@@ -110,13 +110,13 @@ namespace KNmPabonBD
 				parametros = new object[] { Params };
 			}
 			
-			object algo;
+			object resultado;
 			try
 			{
 
-				 algo = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref parametros, ref OwnerData);
+				 resultado = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref parametros, ref OwnerData);
 				Params = "";
-				return algo;
+				return resultado;
 			}
 			catch (FaultException datos)//se captura cuando hay un erro que va fuera de lo que se espera,pero lleva un control
 			{
@@ -125,16 +125,16 @@ namespace KNmPabonBD
 			catch (CommunicationException)//se captura para verificar si es un error de conexion con el servicio, varias maneras de capturarlo
 			{
 				InicializaServer();
-				 algo = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref parametros, ref OwnerData);
+				 resultado = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref parametros, ref OwnerData);
 				Params = "";
-				return algo;
+				return resultado;
 			}
 			catch (System.TimeoutException)
 			{
 				InicializaServer();
-				 algo = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref parametros, ref OwnerData);
+				 resultado = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref parametros, ref OwnerData);
 				Params = "";
-				return algo;
+				return resultado;
 			}
 			catch (Exception e)//Para cualquier otra exepcion q pueda llegar
 			{
