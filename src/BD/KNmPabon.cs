@@ -421,8 +421,7 @@ namespace KNmPabonBD
 			try
 			{
 				object[] datosEntrada = (object[])pDataIN;
-				int resultado = com.GenerarRMT(datosEntrada);
-				return resultado;
+				return com.GenerarRMT(datosEntrada);
 			}
 			catch (FaultException datos)//se captura cuando hay un erro que va fuera de lo que se espera,pero lleva un control
 			{
