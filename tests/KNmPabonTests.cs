@@ -8,7 +8,7 @@ using Xunit;
 namespace KNmPabonBD.Tests
 {
 	/// <summary>
-	/// Cada trabajo de KNmPabon contra el servidor sustituto en un puerto local.
+	/// Cada llamada de KNmPabon contra el servidor sustituto en un puerto local.
 	/// Una sola clase: las pruebas que cierran el servidor corren una a la vez.
 	/// </summary>
 	public class KNmPabonTests : IDisposable
@@ -44,7 +44,7 @@ namespace KNmPabonBD.Tests
 			host = ServidorKNmPabon.Iniciar(Puerto);
 		}
 
-		#region TRABAJOS
+		#region LLAMADAS
 
 		[Fact]
 		public void ProgramLoginIniciaSesionOResponde1ConElError()
